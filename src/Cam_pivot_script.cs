@@ -55,11 +55,15 @@ public class Cam_pivot_script : MonoBehaviour {
 
 
 	/// <summary>
-	/// Only the follow target changes; the distance, height and damping arguments are unused.
+	/// The follow camera takes the point as its target, with the point's distance, height and damping.
 	/// </summary>
 	public void change_cam(Transform to_player, float distance, float height , float damp, float r_damp){
 
 		SF.target = to_player;
+		SF.distance = distance;
+		SF.height = height;
+		SF.heightDamping = damp;
+		SF.rotationDamping = r_damp;
 
 
 

@@ -72,10 +72,10 @@ public class Game_Manager : MonoBehaviour {
 			cars = GameObject.FindGameObjectsWithTag("CAR");
 			Tcars = GameObject.FindGameObjectsWithTag("TrafficCar");
 			//Check forthe closest car
+			// Each scan starts from 0, which means "not yet measured", so the first car always wins.
+			dist = 0;
 			foreach (var C in cars) {
 				float distance = Vector3.Distance(C.transform.position, Player.transform.position);
-				// dist is kept between calls and only reset to 0 on exit, so a value of 0 means
-				// "not yet measured" and the first car always wins.
 				if( dist == 0 || dist > distance) {
 					dist = distance;
 					closest_car = C;
@@ -106,14 +106,13 @@ public class Game_Manager : MonoBehaviour {
 			siren_btn.SetActive(false);
 			closest_car.GetComponent<Car_switcher>().change_cars();
 			cars = GameObject.FindGameObjectsWithTag("CAR");
+			dist = 0;
 			foreach (var C in cars) {
 				float distance = Vector3.Distance(C.transform.position, Player.transform.position);
 				if( dist == 0 || dist > distance) {
 					dist = distance;	
+					closest_car = C;
 				}
-				// This assignment sits outside the distance test, so closest_car ends up as the
-				// last car in the array, not the nearest.
-				closest_car = C;
 			}
 		}
 		

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 
 /// <summary>
-/// Slot inventory. Items are appended, and removing one leaves an "empty" marker so later slot
-/// indices do not shift.
+/// Slot inventory. Items fill the first "empty" slot or are appended, and removing one leaves an
+/// "empty" marker so later slot indices do not shift.
 /// </summary>
 public class Inventory_script : MonoBehaviour
 {
@@ -36,7 +36,15 @@ public class Inventory_script : MonoBehaviour
     public void add_item(string item)
     {
         // items_images needs at least as many entries as the list, or update_UI goes out of range.
-        list_of_items.Add(item);
+        int free = list_of_items.IndexOf("empty");
+        if (free >= 0)
+        {
+            list_of_items[free] = item;
+        }
+        else
+        {
+            list_of_items.Add(item);
+        }
         update_UI();
     }
 

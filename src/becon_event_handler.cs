@@ -94,7 +94,7 @@ public class becon_event_handler : MonoBehaviour {
 		if (sc == "Hospital") {
 
 			// The space check comes before the money check, so a full inventory never charges.
-			if (inv_s.list_of_items.Count < inv_s.list_capacity) {
+			if (inv_s.list_of_items.Count < inv_s.list_capacity || inv_s.list_of_items.Contains ("empty")) {
 				
 				// A health item costs 100; for example 250 money leaves 150 and the game is saved
 				// at once.

@@ -10,8 +10,7 @@ public class despawnonhidden : MonoBehaviour {
 	// Update is called once per frame
 
 	void OnBecomeInvisible (){
-		// Sets the object active, not inactive.
-		gameObject.SetActive (true);
+		gameObject.SetActive (false);
 	}
 
 	void Update () {

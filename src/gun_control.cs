@@ -116,6 +116,7 @@ public class gun_control : MonoBehaviour {
 		GameObject target = Auto_target_system.Instance.target;
 		if( target != null) {
 			target.GetComponent<Health_script>().take_damage(current_DMG);
+			hit = true;
 		}
 
 		// Reset it to zero
@@ -154,6 +155,7 @@ public class gun_control : MonoBehaviour {
 				// Melee hits every qualifying target within 4 units, not just one.
 				if(distance < 4f) {
 					ped.GetComponent<Health_script>().take_damage(current_DMG);
+					hit = true;
 				}
 			}
 		}
@@ -163,6 +165,7 @@ public class gun_control : MonoBehaviour {
 				float distance = Vector3.Distance(ped.transform.position, transform.position);
 				if(distance < 4f) {
 					ped.GetComponent<Health_script>().take_damage(current_DMG);
+					hit = true;
 				}
 			}
 		}

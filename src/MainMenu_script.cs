@@ -183,9 +183,10 @@ public class MainMenu_script : MonoBehaviour {
         PlayerPrefs.SetInt("limit_preclose", 1);
         AdMob_Manager.Instance.LoadInterstitial(true);
         GameObject.Find("SF").GetComponent<sound_effect>().Play_sound("btn");
-        // Saves are reset first, then the starting 200 money is set and saved, so the reset does
-        // not wipe it.
+        // Saves are reset and read back first, then the starting 200 money is set and saved, so
+        // the reset does not wipe it.
         DS.reset_saves();
+        DS.load_game();
         DS.money = 200;
         DS.save_game();
 

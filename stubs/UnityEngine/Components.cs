@@ -35,16 +35,12 @@ namespace UnityEngine {
 	public class Collision {
 		public GameObject gameObject { get; private set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
-		public Rigidbody rigidbody { get { return gameObject.GetComponent<Rigidbody>(); } }
 		public Collision(GameObject other) { gameObject = other; }
 	}
 
 	public struct RaycastHit {
 		public Collider collider;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Vector3 point;
-		public float distance;
 	}
 
 	public static class Physics {
@@ -63,7 +59,7 @@ namespace UnityEngine {
 				float t = enter_distance(origin, d, b);
 				if (t >= 0 && t <= best) {
 					best = t;
-					hit = new RaycastHit { collider = c, distance = t, point = origin + d * t };
+					hit = new RaycastHit { collider = c };
 				}
 			}
 			return hit.collider != null;
@@ -124,15 +120,8 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
-		public bool isPlaying { get; private set; }
-		public void Play() {
-			isPlaying = true;
-			Host.print("sound: " + clip);
-		}
-		public void Stop() {
-			if (isPlaying) Host.print("sound stopped: " + clip);
-			isPlaying = false;
-		}
+		public void Play() { Host.print("sound: " + clip); }
+		public void Stop() { Host.print("sound stopped: " + clip); }
 		public void PlayOneShot(AudioClip c) { Host.print("sound: " + c); }
 	}
 

@@ -389,7 +389,6 @@ namespace UnityEngine {
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
 		public static float timeScale = 1;
 		public static float fixedDeltaTime = 0.02f;
 		public static float maximumDeltaTime = 0.3333333f;
@@ -398,11 +397,10 @@ namespace UnityEngine {
 			unscaledDeltaTime = dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
-			unscaledTime += dt;
 		}
 
 		internal static void reset() {
-			deltaTime = unscaledDeltaTime = time = unscaledTime = 0;
+			deltaTime = unscaledDeltaTime = time = 0;
 			timeScale = 1;
 			fixedDeltaTime = 0.02f;
 			maximumDeltaTime = 0.3333333f;
@@ -444,7 +442,6 @@ namespace UnityEngine {
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int default_value) { return store.TryGetValue(key, out int v) ? v : default_value; }
-		public static bool HasKey(string key) { return store.ContainsKey(key); }
 		public static void SetInt(string key, int value) {
 			store[key] = value;
 			Save();

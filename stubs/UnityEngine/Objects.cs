@@ -81,8 +81,6 @@ namespace UnityEngine {
 			if (was != activeInHierarchy) Host.activation_changed(this, !was);
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
-
 		public T AddComponent<T>() where T : Component, new() {
 			T c = new T();
 			c.gameObject = this;
@@ -154,7 +152,6 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.start_coroutine(this, routine); }
-		public void StopAllCoroutines() { Host.coroutines.RemoveAll(c => c.owner == this); }
 	}
 
 	public class Coroutine {
@@ -181,8 +178,6 @@ namespace UnityEngine {
 
 		public Transform parent { get { return parent_t; } set { SetParent(value); } }
 		public Transform root { get { return parent_t == null ? this : parent_t.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
 
 		// Keeps the world place, as Unity does by default.
 		public void SetParent(Transform p) {
@@ -207,15 +202,12 @@ namespace UnityEngine {
 			set { local_rotation = parent_t == null ? value : Quaternion.Inverse(parent_t.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return local_rotation.eulerAngles; } set { local_rotation = Quaternion.Euler(value); } }
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		// In the object's own space.
 		public void Translate(Vector3 t) { position += rotation * t; }
-		public void Rotate(Vector3 euler) { rotation = rotation * Quaternion.Euler(euler); }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public void LookAt(Transform target) { LookAt(target.position); }
 		public void LookAt(Vector3 point) {

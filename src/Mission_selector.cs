@@ -100,8 +100,8 @@ public class Mission_selector : MonoBehaviour {
 		if (T == "driving") {
 			current_mission = driving_missions [I];
 			mission_icon_s.sprite = drive_icon;
-			// Only driving missions turn on the countdown; Update clears timed on timeout and
-			// get_progress clears it on "reached".
+			// Only driving missions turn on the countdown; Update clears timed on timeout,
+			// get_progress on "reached" and abort_mission on abort.
 			timed = true;
 		}
 		if (T == "bombing") {
@@ -171,6 +171,7 @@ public class Mission_selector : MonoBehaviour {
 	{ 
 		GoogleAnalytics.Instance.LogEvent ("Mission : "+mission_t+" "+(mission_index+1), " ABORTED ", string.Empty, 0);
 		inMission = false;
+		timed = false;
 		AS.Stop ();
 		GameObject.Find ("SF").GetComponent<sound_effect> ().Play_sound ("abort_mission");
 		mission_becons.SetActive(true);

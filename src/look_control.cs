@@ -39,7 +39,7 @@ public class look_control : MonoBehaviour
 			}
 			
 			
-			if(SF.height - ANGLE < min_height)
+			if(SF.height + ANGLE < min_height)
         	{
         		SF.height = min_height;
 			}

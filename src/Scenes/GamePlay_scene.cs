@@ -118,6 +118,7 @@ public static class GamePlay_scene {
 		GC.camera = main_cam;
 
 		GameObject death_ob = make("DeathCam", 0, 3, -4);
+		death_ob.tag = "MainCamera";
 		Death_cam DC = death_ob.AddComponent<Death_cam>();
 		DC.main_cam = main_cam;
 		DC.death_cam = death_ob.AddComponent<Camera>();
@@ -194,6 +195,8 @@ public static class GamePlay_scene {
 		MGA.continue_btn = make("continue_btn", 0, 0, 0, intermission);
 		MGA.continue_btn.AddComponent<Animator>();
 		MGA.continue_btn.AddComponent<Continue_btn_animation>();
+		MGA.AdMobSquarePlaceholder = make("AdMobSquarePlaceholder", 0, 0, 0, intermission);
+		MGA.AdMobSquarePlaceholder.SetActive(false);
 		GameObject loader = make("Loader");
 		Loading_wait LW = loader.AddComponent<Loading_wait>();
 		LW.ANI = loader.AddComponent<Animator>();
@@ -294,6 +297,10 @@ public static class GamePlay_scene {
 		solid<Collider>(wall).size = new Vector3(10, 5, 1);
 
 		Scenes.fill_blanks();
+		// Windows that the editor leaves closed.
+		shop.confirm_msg.SetActive(false);
+		shop.no_money.SetActive(false);
+		inv.no_money.SetActive(false);
 	}
 
 	// A car the player can drive: entry point, door, camera point and two exits.

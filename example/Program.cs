@@ -91,7 +91,7 @@ static class Program {
 
 	static string describe(object v) {
 		if (v is Text t) return "\"" + t.text + "\"";
-		if (v is GameObject g) return g.name + (g.activeInHierarchy ? " (active)" : " (inactive)");
+		if (v is GameObject g) return g.name + (g.activeInHierarchy ? " (active)" : " (inactive)") + (g.GetComponent<Text>() is Text gt ? " \"" + gt.text + "\"" : "");
 		if (v is Component c) return c.name + (c.gameObject.activeInHierarchy ? " (active)" : " (inactive)");
 		if (v is string s) return "\"" + s + "\"";
 		if (v is IEnumerable e) return "[" + string.Join(", ", e.Cast<object>().Select(describe)) + "]";

@@ -134,7 +134,6 @@ namespace UnityEngine {
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0; }
 		// A trigger stays set, as no clip consumes it.
 		public void SetTrigger(string name) { parameters[name] = true; }
 		internal override void copied() {

@@ -31,7 +31,6 @@ namespace UnityEngine {
 		}
 
 		public static void register_scene(string name, Action build) { scenes[name] = build; }
-		public static bool has_scene(string name) { return scenes.ContainsKey(name); }
 
 		// Back to an empty engine: no objects, default time, an empty PlayerPrefs store kept in memory.
 		public static void reset() {
@@ -251,9 +250,6 @@ namespace UnityEngine {
 				c.gameObject.components.Remove(c);
 			}
 		}
-
-		internal static Vector3 position_of(Object o) { return o is GameObject g ? g.transform.position : ((Component)o).transform.position; }
-		internal static Quaternion rotation_of(Object o) { return o is GameObject g ? g.transform.rotation : ((Component)o).transform.rotation; }
 
 		internal static GameObject clone(GameObject source, Vector3 position, Quaternion rotation, out Dictionary<Object, Object> map) {
 			map = new Dictionary<Object, Object>();

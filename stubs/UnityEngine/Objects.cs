@@ -30,10 +30,6 @@ namespace UnityEngine {
 
 		internal Object shallow_copy() { return (Object)MemberwiseClone(); }
 
-		public static T Instantiate<T>(T original) where T : Object {
-			return Instantiate(original, Host.position_of(original), Host.rotation_of(original));
-		}
-
 		// Copies a game object with its scripts and children into the scene.
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
 			GameObject source = original as GameObject ?? (original as Component).gameObject;

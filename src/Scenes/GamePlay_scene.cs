@@ -15,10 +15,6 @@ public static class GamePlay_scene {
 		return Scenes.make(name, x, y, z, parent);
 	}
 
-	static T solid<T>(GameObject g) where T : Collider, new() {
-		return g.AddComponent<T>();
-	}
-
 	static Collider trigger(GameObject g) {
 		Collider c = g.AddComponent<Collider>();
 		c.isTrigger = true;
@@ -43,7 +39,7 @@ public static class GamePlay_scene {
 		// ---- the player ----
 		GameObject player = make("Player");
 		player.tag = "Player";
-		solid<CapsuleCollider>(player);
+		player.AddComponent<CapsuleCollider>();
 		Animator player_ani = player.AddComponent<Animator>();
 		Animation_control ANI = player.AddComponent<Animation_control>();
 		ANI.ANI = player_ani;
@@ -204,8 +200,7 @@ public static class GamePlay_scene {
 		MGA.LW = LW;
 
 		make("LeavingMsg").AddComponent<endoftheworld>();
-		make("PulseBtn").AddComponent<Button_animation>();
-		Button_animation pulse = GameObject.Find("PulseBtn").GetComponent<Button_animation>();
+		Button_animation pulse = make("PulseBtn").AddComponent<Button_animation>();
 		pulse.min_size = 0.9f;
 		pulse.max_size = 1.1f;
 		make("AdClose").AddComponent<on_close_ad>();
@@ -214,7 +209,7 @@ public static class GamePlay_scene {
 		Car_switcher car = make_car("Car", 3, 0, 0);
 		car.gameObject.AddComponent<Color_Changer>().mat_to_change = car.gameObject.AddComponent<Renderer>();
 		GameObject wreck = make("Wreck");
-		solid<Collider>(wreck);
+		wreck.AddComponent<Collider>();
 		Host.prefab(wreck);
 		Car_switcher traffic = make_car("TrafficCar", 30, 0, 0);
 		traffic.fromAI = true;
@@ -239,7 +234,7 @@ public static class GamePlay_scene {
 		for (int i = 0; i < 3; i++) {
 			GameObject thug = make("Thug" + (i + 1), i * 3 - 3, 0, 5, shooting);
 			thug.tag = "thug";
-			solid<CapsuleCollider>(thug);
+			thug.AddComponent<CapsuleCollider>();
 			thug.AddComponent<Health_script>().thug = true;
 			SM.thugs[i] = thug.AddComponent<Thug_script>();
 		}
@@ -281,20 +276,20 @@ public static class GamePlay_scene {
 		health.AddComponent<loot_script>().type = "health";
 		GM.RotateStuffList.Add(health.AddComponent<rotate_stuff>());
 		GameObject crate = make("Crate", 3, 0, 6);
-		solid<Collider>(crate);
+		crate.AddComponent<Collider>();
 		crate.AddComponent<Rigidbody>();
 		crate.AddComponent<interactive_obj>();
 		GameObject barrel = make("Barrel", 0, 0, 12);
-		solid<Collider>(barrel);
+		barrel.AddComponent<Collider>();
 		barrel.AddComponent<despawnonhidden>();
 		GameObject water = make("water", 0, -1, -100);
-		solid<Collider>(water).size = new Vector3(200, 1, 50);
+		water.AddComponent<Collider>().size = new Vector3(200, 1, 50);
 		GameObject limit = make("MapLimit", 0, 0, 300);
 		limit.tag = "Maplimit";
-		solid<Collider>(limit).size = new Vector3(600, 20, 1);
+		limit.AddComponent<Collider>().size = new Vector3(600, 20, 1);
 		GameObject wall = make("Wall", 0, 0, -3);
 		wall.tag = "city";
-		solid<Collider>(wall).size = new Vector3(10, 5, 1);
+		wall.AddComponent<Collider>().size = new Vector3(10, 5, 1);
 
 		Scenes.fill_blanks();
 		// Windows that the editor leaves closed.
@@ -307,7 +302,7 @@ public static class GamePlay_scene {
 	static Car_switcher make_car(string name, float x, float y, float z, GameObject parent = null) {
 		GameObject car = make(name, x, y, z, parent);
 		car.tag = "CAR";
-		solid<Collider>(car).size = new Vector3(2, 1.5f, 4);
+		car.AddComponent<Collider>().size = new Vector3(2, 1.5f, 4);
 		trigger(car).size = new Vector3(2, 1.5f, 4);
 		car.AddComponent<Rigidbody>();
 		car.AddComponent<car_killer>();
@@ -339,7 +334,7 @@ public static class GamePlay_scene {
 	static void make_ped(string name, float x, float z, int models, bool police) {
 		GameObject ped = make(name, x, 0, z);
 		ped.tag = "TrafficCar";
-		solid<CapsuleCollider>(ped);
+		ped.AddComponent<CapsuleCollider>();
 		ped.AddComponent<Rigidbody>();
 		ped.AddComponent<Health_script>().ped = true;
 		ped_control PC = ped.AddComponent<ped_control>();

@@ -10,6 +10,17 @@ public class property_script : MonoBehaviour {
 	public float interval = 10;
 	bool active;
 
+	// A property owned in the save is owned again when the scene starts, without charging.
+	void Start() {
+		Becon_setup BS = GetComponent<Becon_setup>();
+		DataSave DS = DataSave.Instance;
+		int[] owned = { 0, DS.p1, DS.p2, DS.p3, DS.p4, DS.p5, DS.p6 };
+		if (BS.investment_num >= 1 && BS.investment_num <= 6 && owned[BS.investment_num] == 1) {
+			BS.active_investment = true;
+			activate();
+		}
+	}
+
 	public void activate() {
 		if (active) {
 			return;

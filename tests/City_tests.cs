@@ -203,6 +203,13 @@ public class City_tests : Game_test {
 		Assert.Equal("pro", get<Gameplay_menu_control>("GameplayMenu").current_scene);
 		wait(10.1f);
 		Assert.Equal(10, pref("money"));
+		// issue 10: owned in the save at a later start, it pays again and confirm charges nothing
+		saved("p1", 1);
+		wait(10.1f);
+		Assert.Equal(20, pref("money"));
+		confirm("Investment1");
+		Assert.Equal(20, save.money);
+		Assert.Equal("pro", get<Gameplay_menu_control>("GameplayMenu").current_scene);
 	}
 
 	[Fact]

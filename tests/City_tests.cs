@@ -251,6 +251,7 @@ public class City_tests : Game_test {
 
 	[Fact]
 	public void garage_spawns_owned_car_at_nearest_spawner() {
+		PlayerPrefs.SetInt("car9", 1);
 		saved("car1", 1);
 		Gameplay_menu_control GMC = get<Gameplay_menu_control>("GameplayMenu");
 		tap("GameplayMenu", "change_menu", "home");
@@ -262,6 +263,9 @@ public class City_tests : Game_test {
 		Assert.True(active("GarageCar1"));
 		Assert.Equal(find("Spawner2").transform.position, find("GarageCar1").transform.position);
 		Assert.Equal("none", GMC.current_scene);
+		// issue 11: all nine cars are in the scene
+		tap("CarGarage", "select_car", 9);
+		Assert.True(active("GarageCar9") && !active("GarageCar1"));
 	}
 
 	[Fact]

@@ -69,7 +69,8 @@ public class Player_tests : Game_test {
 		tap("Cars", "spawn_car", 1);
 		go("Player", 28, -2);
 		GameObject tc = find("TrafficCar");
-		tc.GetComponent<TSSimpleCar>().crashed = true;
+		// issue 11: crashed by a hard hit
+		push("Wall", "TrafficCar", 10);
 		tap("Game_Manager", "switch_to_driving");
 		Assert.True(printed("sound: abort_mission"));
 		Assert.Equal("TrafficCar", tc.tag);
@@ -152,9 +153,13 @@ public class Player_tests : Game_test {
 	public void drowning_then_dead_screen_and_respawn() {
 		new_game();
 		GM.health = 2;
+		go("Player", 40, 40);
 		touch("Player", "water");
 		wait(1.1f);
 		Assert.Equal(1, save.drown);
+		// issue 11: the controls off, the death cam at the dead player
+		Assert.False(active("MoveStick") || active("LookStick") || active("ShootBtn"));
+		Assert.InRange(Vector3.Distance(tr("DeathCam").position, tr("Player").position), 0, 10);
 		Assert.True(get<Death_cam>("DeathCam").death_cam.enabled);
 		float z = tr("DeathCam").position.z;
 		wait(0.5f);

@@ -28,6 +28,7 @@ public static class GamePlay_scene {
 		GM.AS = gm_ob.AddComponent<AudioSource>();
 		GM.driving_scontrols = make("driving_scontrols", 0, 0, 0, gm_ob);
 		GM.driving_scontrols.SetActive(false);
+		GM.walking_controls = make("walking_controls", 0, 0, 0, gm_ob);
 		gm_ob.AddComponent<input_reset>();
 
 		Gameplay_menu_control GMC = make("GameplayMenu").AddComponent<Gameplay_menu_control>();
@@ -113,7 +114,8 @@ public static class GamePlay_scene {
 		NPS.cam_pivot = cam_pivot.transform;
 		GC.camera = main_cam;
 
-		GameObject death_ob = make("DeathCam", 0, 3, -4);
+		// Rides with the camera, so it starts at the view of the player wherever he dies.
+		GameObject death_ob = make("DeathCam", 0, 0, 0, cam);
 		death_ob.tag = "MainCamera";
 		Death_cam DC = death_ob.AddComponent<Death_cam>();
 		DC.main_cam = main_cam;
@@ -134,6 +136,7 @@ public static class GamePlay_scene {
 		Joystick look_stick = make("LookStick").AddComponent<Joystick>();
 		look_stick.horizontal_axis = "lookH";
 		look_stick.vertical_axis = "lookV";
+		DC.things_to_disable = new GameObject[] { move_stick.gameObject, look_stick.gameObject, shoot_btn.gameObject, GM.walking_controls, GM.driving_scontrols };
 
 		// ---- menus ----
 		GameObject mission_becons = make("MissionBecons");
@@ -220,8 +223,9 @@ public static class GamePlay_scene {
 		Health_script car_health = traffic.gameObject.AddComponent<Health_script>();
 		car_health.car = true;
 		car_health.car_to_replace = wreck;
-		CC.cars.Add(make_car("GarageCar1", 0, 0, 0, CC.gameObject).gameObject);
-		CC.cars.Add(make_car("GarageCar2", 0, 0, 0, CC.gameObject).gameObject);
+		for (int i = 1; i <= 9; i++) {
+			CC.cars.Add(make_car("GarageCar" + i, 0, 0, 0, CC.gameObject).gameObject);
+		}
 
 		// ---- pedestrians ----
 		make_ped("Ped", 6, 8, 5, false);

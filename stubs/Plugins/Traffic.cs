@@ -5,6 +5,13 @@ using UnityEngine;
 public class TSSimpleCar : MonoBehaviour {
 	public bool crashed;
 	public float stop_seconds = 3;
+	public float crash_speed = 5;
+
+	// A hard hit at speed crashes the car; the player is not hard, he is hit (below).
+	void OnCollisionEnter(Collision other) {
+		Rigidbody rb = GetComponent<Rigidbody>();
+		if (rb != null && rb.velocity.magnitude > crash_speed && other.gameObject.tag != "Player") crashed = true;
+	}
 
 	// Holds this car still for stop_seconds after it hit the player.
 	public IEnumerator HitPlayerStopSeconds() {

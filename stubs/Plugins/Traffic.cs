@@ -7,7 +7,7 @@ public class TSSimpleCar : MonoBehaviour {
 	public float stop_seconds = 3;
 	public float crash_speed = 5;
 
-	// A hard hit at speed crashes the car; the player is not hard, he is hit (below).
+	// A hit at speed crashes the car; hitting the player only holds it still (HitPlayerStopSeconds).
 	void OnCollisionEnter(Collision other) {
 		Rigidbody rb = GetComponent<Rigidbody>();
 		if (rb != null && rb.velocity.magnitude > crash_speed && other.gameObject.tag != "Player") crashed = true;

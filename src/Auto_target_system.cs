@@ -92,8 +92,8 @@ public class Auto_target_system : MonoBehaviour {
 
 
 	/// <summary>
-	/// Replaces the list rather than clearing it, so marker state on the old objects is left as it
-	/// was.
+	/// Replaces the list rather than clearing it: the next frame turns off the current target's
+	/// marker, and the other old objects keep theirs as they were.
 	/// </summary>
 	public void clear_enemies(){
 		enemies_in_sight = new List<GameObject>();
@@ -106,6 +106,7 @@ public class Auto_target_system : MonoBehaviour {
 		// Zero means nothing measured yet; an enemy at exactly zero distance lets the next one
 		// replace it.
 		float closer_distance = 0;
+		GameObject last_target = target;
 		target = null;
 
 		for (int i = 0; i < enemies_in_sight.Count; i++) {
@@ -120,6 +121,10 @@ public class Auto_target_system : MonoBehaviour {
 
 		// Needs Player_Movement.Instance set before the first Update, or this throws.
 		shooting = Player_Movement.Instance.shooting;
+		// A target that is no longer the nearest loses its marker.
+		if (last_target != null && last_target != target) {
+			last_target.GetComponent<Health_script> ().hide_target ();
+		}
 		if (target != null && Camera.main != null) {
 			// The marker shows only while the player is shooting.
 			if (target && shooting) {

@@ -83,7 +83,8 @@ public class Game_Manager : MonoBehaviour {
 			}
 			foreach (var TC in Tcars) {
 				float distance = Vector3.Distance(TC.transform.position, Player.transform.position);
-				if( dist == 0 || dist > distance) {
+				// Pedestrians share the tag; only a car with a Car_switcher can be entered.
+				if( TC.GetComponent<Car_switcher>() && (dist == 0 || dist > distance)) {
 					dist = distance;
 					closest_car = TC;
 				}

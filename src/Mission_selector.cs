@@ -269,7 +269,11 @@ public class Mission_selector : MonoBehaviour {
             Debug.Log("Switch to walking");
             GameObject.Find("Game_Manager").GetComponent<Game_Manager>().switch_to_walking(true);
         }
-        restart = true;
+        // Only an ended mission has a finish_mission pending for the flag to stop.
+        if (!inMission)
+        {
+            restart = true;
+        }
         special_restart();
         // Every fifth restart forces an ad: the counter goes 1, 2, 3, 4, then 5 resets it to 0 and
         // shows the ad.

@@ -180,9 +180,11 @@ void OnCollisionEnter (Collision other)
                 // and the ragdoll check stop repeated hits from one crash.
                 GM.hit_player(Mathf.RoundToInt(parentRigidBody.velocity.magnitude * 4));
 
-                // Expects every rigidbody faster than 3 units/s to carry TSSimpleCar; other bodies
-                // would throw here.
-                StartCoroutine(other.gameObject.GetComponent<TSSimpleCar>().HitPlayerStopSeconds());
+                // Only a traffic car stops after the hit; other bodies just deal the damage.
+                if (other.gameObject.GetComponent<TSSimpleCar>())
+                {
+                    StartCoroutine(other.gameObject.GetComponent<TSSimpleCar>().HitPlayerStopSeconds());
+                }
                 CarDamageCooldown = 2;
             }
             

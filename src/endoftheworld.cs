@@ -19,8 +19,8 @@ public class endoftheworld : MonoBehaviour {
 	public void show_msg(){
 		notice1.text = "You reached the end of the world , turn around";
 		notice2.text = "You reached the end of the world , turn around";
-		// Each call starts its own 3-second timer, so an earlier timer can clear a newer message
-		// early.
+		// Each call restarts the 3-second timer, so the newest message stays its full time.
+		StopAllCoroutines ();
 		StartCoroutine (wait_to_unshow (3));
 	}
 

@@ -136,6 +136,7 @@ public class ped_control : MonoBehaviour {
 
 	public void reset_ped()
 	{
+		ped_selected.SetActive (false);
 		int r = Random.Range (0, peds.Length);
 		peds [r].SetActive (true);
 		ped_selected = peds [r];
@@ -144,8 +145,17 @@ public class ped_control : MonoBehaviour {
 		ped_ani.SetFloat ("Forward", .35f);
 		GetComponent<PedestrianController> ().speed = 3;
 		ped_ani.SetBool ("Shooting", false);
+		// Alive, calm and free to walk again for when the pool turns it back on.
+		dead = false;
+		attacking = false;
+		escaping = false;
+		Gun.SetActive (false);
+		GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.None;
+		TSN.enabled = true;
+		TSAI.enabled = true;
+		PCC.enabled = true;
 		// The chosen model is re-rolled before the object is deactivated, so the next spawn looks
-		// different. Earlier models are not turned off here.
+		// different; the old model is turned off first.
 		gameObject.SetActive (false);
 	}
 

@@ -84,11 +84,17 @@ public class City_tests : Game_test {
 		new_game();
 		int money = save.money;
 		start("DrivingBecon");
+		// issue 15: restarted while running, it still tears down after the goal
+		tap("Missions", "restart_mission");
+		tap("Intermission", "press_continue");
+		tap("Loader", "reset_loader");
 		wait(1);
 		Assert.Equal(" --( 29 )--", MS.mission_txt.text);
 		touch("Player", "Goal");
 		Assert.Equal(" --( REACHED )--", MS.mission_txt.text);
 		Assert.Equal(money + 300, pref("money"));
+		wait(5.1f);
+		Assert.False(MS.window_ob.activeSelf || active("DrivingMission"));
 	}
 
 	[Fact]
@@ -286,6 +292,12 @@ public class City_tests : Game_test {
 		wait(0.5f);
 		Assert.Equal(50, ped.health);
 		Assert.Equal(20, GC.ammo_bar.localPosition.x);
+		// issue 15: no longer the nearest, the ped loses its marker
+		find("TrafficCar").transform.position = new Vector3(0, 0, 1);
+		touch("Targeting", "TrafficCar");
+		wait(0.02f);
+		Assert.False(ped.target_sprite.activeSelf);
+		untouch("Targeting", "TrafficCar");
 		untouch("Targeting", "Ped");
 		wait(0.5f);
 		Assert.Equal(50, ped.health);
@@ -332,6 +344,13 @@ public class City_tests : Game_test {
 		Assert.False(get<PedestrianController>("Ped").enabled);
 		wait(3.1f);
 		Assert.False(active("Ped"));
+		// issue 15: back from the pool, one model shows and it walks and dies again
+		find("Ped").SetActive(true);
+		Assert.Single(get<ped_control>("Ped").peds, m => m.activeSelf);
+		Assert.True(get<PedestrianController>("Ped").enabled);
+		Assert.Equal(RigidbodyConstraints.None, get<Rigidbody>("Ped").constraints);
+		tap("Ped", "die");
+		Assert.False(get<PedestrianController>("Ped").enabled);
 		tap("TrafficCar", "take_damage", 100);
 		Assert.False(active("TrafficCar"));
 		Assert.Equal(find("TrafficCar").transform.position, find("Wreck").transform.position);

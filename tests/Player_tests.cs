@@ -24,6 +24,7 @@ public class Player_tests : Game_test {
 	public void entering_the_car_gives_driving_controls_and_its_camera() {
 		new_game();
 		Game_Manager gm = GM;
+		go("Ped", 1, 1); // issue 15: a nearer pedestrian is no car
 		tap("Game_Manager", "switch_to_driving");
 		Assert.Equal("driving", gm.state);
 		Assert.Equal(tr("EntryPoint").position, tr("Player").position);
@@ -147,6 +148,11 @@ public class Player_tests : Game_test {
 		tap("Game_Manager", "refill_health");
 		Assert.Equal(100, gm.health);
 		Assert.Equal(40, save.money);
+		// issue 15: a fast body that is no traffic car hurts too, within the same cooldown
+		push("Player", "Crate", 10);
+		untouch("Player", "Crate");
+		push("Player", "Crate", 10);
+		Assert.Equal(60, gm.health);
 	}
 
 	[Fact]

@@ -296,6 +296,8 @@ public static class GamePlay_scene {
 		wall.AddComponent<Collider>().size = new Vector3(10, 5, 1);
 
 		Scenes.fill_blanks();
+		// Found at run time: the editor leaves it empty.
+		ATS.target = null;
 		// Windows that the editor leaves closed.
 		shop.confirm_msg.SetActive(false);
 		shop.no_money.SetActive(false);

@@ -147,6 +147,10 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.start_coroutine(this, routine); }
+		public void StopAllCoroutines() {
+			foreach (Coroutine c in Host.coroutines) if (c.owner == this) c.done = true;
+			Host.coroutines.RemoveAll(c => c.done);
+		}
 	}
 
 	public class Coroutine {

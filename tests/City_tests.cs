@@ -84,7 +84,7 @@ public class City_tests : Game_test {
 		new_game();
 		int money = save.money;
 		start("DrivingBecon");
-		// issue 15: restarted while running, it still tears down after the goal
+		// Restarted while running, it still tears down after the goal
 		tap("Missions", "restart_mission");
 		tap("Intermission", "press_continue");
 		tap("Loader", "reset_loader");
@@ -168,7 +168,7 @@ public class City_tests : Game_test {
 		confirm("Hospital"); // six items: full
 		Assert.Equal("No space left in the inventory", inv.notice_txt.text);
 		Assert.Equal(150, save.money);
-		// issue 6: six used items leave room again
+		// Six used items leave room again
 		for (int i = 0; i < 6; i++) tap("Inventory", "use_item", i);
 		confirm("Hospital");
 		Assert.Equal(50, save.money);
@@ -209,7 +209,7 @@ public class City_tests : Game_test {
 		Assert.Equal("pro", get<Gameplay_menu_control>("GameplayMenu").current_scene);
 		wait(10.1f);
 		Assert.Equal(10, pref("money"));
-		// issue 10: owned in the save at a later start, it pays again and confirm charges nothing
+		// Owned in the save at a later start, it pays again and confirm charges nothing
 		saved("p1", 1);
 		wait(10.1f);
 		Assert.Equal(20, pref("money"));
@@ -227,7 +227,7 @@ public class City_tests : Game_test {
 		Assert.Equal(160, GM.health);
 		Assert.Equal("empty", inv.list_of_items[0]);
 		Assert.Equal("empty", inv.items_images[0].sprite.name);
-		// issue 6: the next purchase goes into the empty slot
+		// The next purchase goes into the empty slot
 		confirm("Hospital");
 		Assert.Equal(new[] { "health" }, inv.list_of_items);
 		Assert.False(inv.no_money.activeSelf);
@@ -269,7 +269,7 @@ public class City_tests : Game_test {
 		Assert.True(active("GarageCar1"));
 		Assert.Equal(find("Spawner2").transform.position, find("GarageCar1").transform.position);
 		Assert.Equal("none", GMC.current_scene);
-		// issue 11: all nine cars are in the scene
+		// All nine cars are in the scene
 		tap("CarGarage", "select_car", 9);
 		Assert.True(active("GarageCar9") && !active("GarageCar1"));
 	}
@@ -286,13 +286,13 @@ public class City_tests : Game_test {
 		wait(0.1f);
 		Assert.True(ped.target_sprite.activeSelf);
 		Assert.Equal(75, ped.health);
-		// issue 6: a hit shows the hitting pointer
+		// A hit shows the hitting pointer
 		Assert.Equal(GC.shooting_hitting_s, GC.Pointer.sprite);
 		Assert.Equal(7, get<PedestrianController>("Ped").speed);
 		wait(0.5f);
 		Assert.Equal(50, ped.health);
 		Assert.Equal(20, GC.ammo_bar.localPosition.x);
-		// issue 15: no longer the nearest, the ped loses its marker
+		// No longer the nearest, the ped loses its marker
 		find("TrafficCar").transform.position = new Vector3(0, 0, 1);
 		touch("Targeting", "TrafficCar");
 		wait(0.02f);
@@ -344,7 +344,7 @@ public class City_tests : Game_test {
 		Assert.False(get<PedestrianController>("Ped").enabled);
 		wait(3.1f);
 		Assert.False(active("Ped"));
-		// issue 15: back from the pool, one model shows and it walks and dies again
+		// Back from the pool, one model shows and it walks and dies again
 		find("Ped").SetActive(true);
 		Assert.Single(get<ped_control>("Ped").peds, m => m.activeSelf);
 		Assert.True(get<PedestrianController>("Ped").enabled);

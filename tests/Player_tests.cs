@@ -24,7 +24,7 @@ public class Player_tests : Game_test {
 	public void entering_the_car_gives_driving_controls_and_its_camera() {
 		new_game();
 		Game_Manager gm = GM;
-		go("Ped", 1, 1); // issue 15: a nearer pedestrian is no car
+		go("Ped", 1, 1); // a nearer pedestrian is no car
 		tap("Game_Manager", "switch_to_driving");
 		Assert.Equal("driving", gm.state);
 		Assert.Equal(tr("EntryPoint").position, tr("Player").position);
@@ -57,7 +57,7 @@ public class Player_tests : Game_test {
 		tap("Game_Manager", "switch_to_driving");
 		Assert.True(printed("sound: abort_mission"));
 		Assert.Equal("walking", GM.state);
-		// Issue 6: the blocked car's distance (2) must not carry over to this scan.
+		// The blocked car's distance (2) must not carry over to this scan.
 		go("Player", 28, -3.5f);
 		tap("Game_Manager", "switch_to_driving");
 		Assert.Equal("driving", GM.state);
@@ -70,7 +70,7 @@ public class Player_tests : Game_test {
 		tap("Cars", "spawn_car", 1);
 		go("Player", 28, -2);
 		GameObject tc = find("TrafficCar");
-		// issue 11: crashed by a hard hit
+		// Crashed by a hard hit
 		push("Wall", "TrafficCar", 10);
 		tap("Game_Manager", "switch_to_driving");
 		Assert.True(printed("sound: abort_mission"));
@@ -80,7 +80,7 @@ public class Player_tests : Game_test {
 		Assert.Equal("CAR", tc.tag);
 		Assert.False(tc.GetComponent<Car_switcher>().fromAI || tc.GetComponent<TSSimpleCar>().enabled);
 		Assert.Equal(new Vector3(30, 0, 0), tc.transform.position);
-		// Issue 6: the nearest CAR, not the last found (GarageCar1).
+		// The nearest CAR, not the last found (GarageCar1).
 		Assert.Equal(tc, GM.closest_car);
 		Assert.Equal(tc.GetComponent<Car_switcher>().entery_point.transform.position, tr("Player").position);
 	}
@@ -148,7 +148,7 @@ public class Player_tests : Game_test {
 		tap("Game_Manager", "refill_health");
 		Assert.Equal(100, gm.health);
 		Assert.Equal(40, save.money);
-		// issue 15: a fast body that is no traffic car hurts too, within the same cooldown
+		// A fast body that is no traffic car hurts too, within the same cooldown
 		push("Player", "Crate", 10);
 		untouch("Player", "Crate");
 		push("Player", "Crate", 10);
@@ -163,7 +163,7 @@ public class Player_tests : Game_test {
 		touch("Player", "water");
 		wait(1.1f);
 		Assert.Equal(1, save.drown);
-		// issue 11: the controls off, the death cam at the dead player
+		// The controls off, the death cam at the dead player
 		Assert.False(active("MoveStick") || active("LookStick") || active("ShootBtn"));
 		Assert.InRange(Vector3.Distance(tr("DeathCam").position, tr("Player").position), 0, 10);
 		Assert.True(get<Death_cam>("DeathCam").death_cam.enabled);
@@ -212,7 +212,7 @@ public class Player_tests : Game_test {
 	public void walking_and_the_cameras() {
 		new_game();
 		SmoothFollow sf = get<SmoothFollow>("Camera");
-		// Issue 6: the player's cam_setup reaches SmoothFollow.
+		// The player's cam_setup reaches SmoothFollow.
 		Assert.Equal(4f, sf.distance);
 		Assert.Equal(2f, sf.height);
 		float[] cull = get<Camera>("Camera").layerCullDistances;
@@ -298,7 +298,7 @@ public class Player_tests : Game_test {
 		}
 		Assert.InRange(lo, 0.89f, 0.91f);
 		Assert.InRange(hi, 1.09f, 1.11f);
-		// Issue 6: off screen means inactive.
+		// Off screen means inactive.
 		Assert.True(active("Barrel"));
 		go("Barrel", 0, -30);
 		wait(0.02f);

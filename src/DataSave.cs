@@ -9,10 +9,7 @@ public class DataSave : MonoBehaviour {
 
 	public int money;
 
-	/// <summary>
-	/// we1 is stored under the key "w1".
-	/// </summary>
-	public int car1, car2 , car3 , car4, car5, car6 , car7 , car8, car9, we1;
+	public int car1, car2 , car3 , car4, car5, car6 , car7 , car8, car9, w1;
 
 	public int w2;
 
@@ -80,7 +77,7 @@ public class DataSave : MonoBehaviour {
 		car7 = PlayerPrefs.GetInt ("car7");
 		car8 = PlayerPrefs.GetInt ("car8");
 		car9 = PlayerPrefs.GetInt ("car9");
-		we1 = PlayerPrefs.GetInt ("w1");
+		w1 = PlayerPrefs.GetInt ("w1");
 		w2 = PlayerPrefs.GetInt ("w2");
 		w3 = PlayerPrefs.GetInt ("w3");
 		w4 = PlayerPrefs.GetInt ("w4");
@@ -114,7 +111,7 @@ public class DataSave : MonoBehaviour {
 		PlayerPrefs.SetInt ("car7", car7);
 		PlayerPrefs.SetInt ("car8", car8);
 		PlayerPrefs.SetInt ("car9", car9);
-		PlayerPrefs.SetInt ("w1", we1);
+		PlayerPrefs.SetInt ("w1", w1);
 		PlayerPrefs.SetInt ("w2", w2);
 		PlayerPrefs.SetInt ("w3", w3);
 		PlayerPrefs.SetInt ("w4", w4);

@@ -264,8 +264,8 @@ public class Game_Manager : MonoBehaviour {
 		StartCoroutine(wait_controls(2));
 	}
 
-	IEnumerator wait_controls(float num) {
-		yield return new WaitForSeconds(num);
+	IEnumerator wait_controls(float secs) {
+		yield return new WaitForSeconds(secs);
 		enter_car_btn.SetActive(true);
 		exit_car_bt.SetActive(true);
 	}

@@ -20,11 +20,11 @@ public class MissionControl : MonoBehaviour {
 	public GameObject deny_s;
 	public GameObject mission_image;
 	public Mission_selector MS;
-	string modde;
-	int R;
+	string mission_mode;
+	int mission_reward;
 	public int thugs;
 	public float mission_tim;
-	int inde;
+	int mission_index;
 
 	void Start () {
 		window_s.SetActive (false);
@@ -38,7 +38,7 @@ public class MissionControl : MonoBehaviour {
 	/// mode uses the same strings as Mission_selector ("shooting", "driving", "bombing",
 	/// "recover"); any other mode keeps the previous icon.
 	/// </summary>
-	public void show_mission(string mode, string description, int reward, int thugs_to_kill, float mission_time, int indexOf )
+	public void show_mission(string mode, string description, int reward, int thugs_to_kill, float mission_time, int index )
 	{
 		if (mode == "shooting") {
 			Mission_type.sprite = mission_type1;
@@ -53,9 +53,9 @@ public class MissionControl : MonoBehaviour {
 			Mission_type.sprite = mission_type4;
 		}
 			
-		inde = indexOf;
-		modde = mode;
-		R = reward;
+		mission_index = index;
+		mission_mode = mode;
+		mission_reward = reward;
 		thugs = thugs_to_kill;
 		mission_tim = mission_time;
 		window_s.SetActive (true);
@@ -83,9 +83,9 @@ public class MissionControl : MonoBehaviour {
 		GameObject.Find ("SF").GetComponent<sound_effect>().Play_sound("add_money");
 		// Fields must be copied before MS.accept_mission, because that reads mission_type,
 		// mission_index and the counters at once.
-		MS.mission_index = inde;
-		MS.mission_type = modde;
-		MS.mission_reward = R;
+		MS.mission_index = mission_index;
+		MS.mission_type = mission_mode;
+		MS.mission_reward = mission_reward;
 		MS.thugs_to_kill = thugs;
 		MS.seconds_to_end = mission_tim;
 		MS.accept_mission ();

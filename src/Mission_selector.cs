@@ -89,31 +89,31 @@ public class Mission_selector : MonoBehaviour {
 
 	}
 
-	public void select_mission(string T, int I)
+	public void select_mission(string type, int index)
 	{
-		if (T == "shooting") {
-			current_mission = shooting_missions [I];
+		if (type == "shooting") {
+			current_mission = shooting_missions [index];
 			mission_icon_s.sprite = shoot_icon;
 			current_mission.GetComponent<shooting_mission> ().start_mission ();
 
 		}
-		if (T == "driving") {
-			current_mission = driving_missions [I];
+		if (type == "driving") {
+			current_mission = driving_missions [index];
 			mission_icon_s.sprite = drive_icon;
 			// Only driving missions turn on the countdown; Update clears timed on timeout,
 			// get_progress on "reached" and abort_mission on abort.
 			timed = true;
 		}
-		if (T == "bombing") {
-			current_mission = bombing_missions [I];
+		if (type == "bombing") {
+			current_mission = bombing_missions [index];
 			mission_icon_s.sprite = bomb_icon;
 		}
-		if (T == "recover") {
-			current_mission = recovery_missions [I];
+		if (type == "recover") {
+			current_mission = recovery_missions [index];
 			mission_icon_s.sprite = recover_icon;
 		}
 
-		mission_t = T;
+		mission_t = type;
 		current_mission.SetActive (true);
 		assign_stuff ();
 		AS.Play ();

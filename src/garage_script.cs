@@ -75,11 +75,10 @@ public class garage_script : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Only owned-flags 1 to 7 are checked; numbers 8 and 9 do nothing. Car 1 is read from we1, the
-	/// others from w2 to w7.
+	/// Only owned-flags 1 to 7 are checked; numbers 8 and 9 do nothing. They are read from w1 to w7.
 	/// </summary>
 	public void select_car(int num) {
-		if(num == 1 && DS.we1 != 1 ) {
+		if(num == 1 && DS.w1 != 1 ) {
 			//purchase
 			if(DS.money >= car1_price) {
 				confirm_msg.SetActive(true);
@@ -180,7 +179,7 @@ public class garage_script : MonoBehaviour {
 	public void confirm_order() {
 		DS.money -= current_p;
 		if(current_c == 1) {
-			DS.we1 = 1;
+			DS.w1 = 1;
 		}
 		
 		if(current_c == 2) {
@@ -225,7 +224,7 @@ public class garage_script : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		//Car1
-		if(DS.we1 != 1) {
+		if(DS.w1 != 1) {
 			car1_yes.SetActive(true);
 			car1_no.SetActive(false);
 		} else {

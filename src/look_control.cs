@@ -25,21 +25,21 @@ public class look_control : MonoBehaviour
     {
         // Pushing up lowers the camera; the input is scaled to one third: an axis value of 0.6
         // moves it by -0.2 per frame.
-        float ANGLE = (-1) * CrossPlatformInputManager.GetAxis("lookV") / 3;
+        float height_step = (-1) * CrossPlatformInputManager.GetAxis("lookV") / 3;
         // In range, one step may overshoot a limit; the next frame snaps it back to that limit.
         if (SF.height <= max_height && SF.height >= min_height)
         {
-            SF.height += ANGLE;
+            SF.height += height_step;
         }
         else
         {
-        	if(SF.height + ANGLE > max_height)
+        	if(SF.height + height_step > max_height)
         	{
         		SF.height = max_height;
 			}
 			
 			
-			if(SF.height + ANGLE < min_height)
+			if(SF.height + height_step < min_height)
         	{
         		SF.height = min_height;
 			}

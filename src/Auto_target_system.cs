@@ -59,8 +59,6 @@ public class Auto_target_system : MonoBehaviour {
 
 	public void remove_enemy(GameObject enemy){
 
-		string enemy_index = enemy.GetComponent<Health_script>().target_index;
-
 		for (int i = 0; i < enemies_in_sight.Count; i++) {
 			if (enemies_in_sight[i] == enemy) {
 				enemies_in_sight.RemoveAt(i);
@@ -113,9 +111,6 @@ public class Auto_target_system : MonoBehaviour {
 			if (closer_distance == 0 || Vector3.Distance (view_point.transform.position, enemies_in_sight [i].transform.position) <= closer_distance) {
 				closer_distance = Vector3.Distance (view_point.transform.position, enemies_in_sight [i].transform.position);
 				target = enemies_in_sight [i];
-				if (target != null && Camera.main != null) {
-					Vector3 dir = target.transform.position - Camera.main.transform.position;
-				}
 			}
 		}
 

@@ -39,11 +39,7 @@ public class Cam_pivot_script : MonoBehaviour {
 
 
 				if (CS != null) {
-					float _distance = CS.distance;
-					float _height = CS.height;
-					float _height_damp = CS.height_damp;
-					float _rotation_damp = CS.rot_damp;
-					change_cam ( camera_points [i].transform,_distance, _height, _height_damp, _rotation_damp);
+					change_cam ( camera_points [i].transform, CS.distance, CS.height, CS.height_damp, CS.rot_damp);
 				} 
 
 

@@ -125,10 +125,9 @@ public class Game_Manager : MonoBehaviour {
 		j1.SetActive(false);
 		j2.SetActive(false);
 		// Check the Graphics Tier, and Apply acording Physics Rates
-		GraphicsTier UsedGraphics = Graphics.activeTier;
 		// Tier1 gets a 0.04 s physics step, which is 25 physics updates per second, against 50 per
 		// second at 0.02 s on other tiers.
-		switch(UsedGraphics) {
+		switch(Graphics.activeTier) {
 			case GraphicsTier.Tier1:
 			Time.fixedDeltaTime = 0.04f;
 			Time.maximumDeltaTime = 0.12f;
@@ -180,8 +179,7 @@ public class Game_Manager : MonoBehaviour {
 			j2.SetActive(true);
 			
 			// Check the Graphics Tier, and Apply acording Physics Rates
-			GraphicsTier UsedGraphics = Graphics.activeTier;
-			switch(UsedGraphics) {
+			switch(Graphics.activeTier) {
 				case GraphicsTier.Tier1:
 				Time.fixedDeltaTime = 0.04f;
 				Time.maximumDeltaTime = 0.12f;

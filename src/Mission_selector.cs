@@ -321,9 +321,7 @@ public class Mission_selector : MonoBehaviour {
 
 		}
 		if (mission_t == "recover") {
-			place_to_start = recovery_markers
-				
-				[mission_index].gameObject;
+			place_to_start = recovery_markers [mission_index].gameObject;
 		}
 		player.transform.position = place_to_start.transform.position;
 		accept_mission ();

@@ -11,7 +11,7 @@ public class endoftheworld : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		notice1.text = string .Empty;
+		notice1.text = string.Empty;
 		notice2.text = string.Empty;
 	}
 
